@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class PlayerManager : MonoBehaviour
+{
+    void Awake()
+    {
+        var playerIsEmpty = Player.players;
+        // Only fills the party when it is empty, so reloading the scene adds no duplicates.
+        if (playerIsEmpty.Count == 0)
+        {
+            var player1 = new Player();
+            // These names are keys into Skills.skills and Items.items.
+            player1.playerName = "Mushi";
+            var player2 = new Player();
+            player2.playerName = "Kabuto";
+            playerIsEmpty.Add(player1);
+            playerIsEmpty.Add(player2);
+        }
+           
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
