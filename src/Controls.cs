@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UIElements;
 
 /// <summary>
 /// Key bindings are static, so every script that reads them (menu cursor, movement) sees a
