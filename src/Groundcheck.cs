@@ -7,9 +7,7 @@ public class GroundCheck : MonoBehaviour
 
  private void OnTriggerStay2D(Collider2D collision){
     
-    // Any other collider staying in the trigger sets this false, even while a platform is also
-    // touched.
-    isGrounded = collision != null && collision.gameObject.layer == LayerMask.NameToLayer("Platform");
+    isGrounded |= collision != null && collision.gameObject.layer == LayerMask.NameToLayer("Platform");
     
  }
 

@@ -5,7 +5,8 @@ public class Items
 {
     public static Dictionary<string, string[]> items = new()
     {
-        { "Mushi", new string[]{ "Item1"} }
+        { "Mushi", new string[]{ "Item1"} },
+        { "Kabuto", new string[]{ "Item1"} }
     };
     /// <summary>
     /// Spaces are stripped so the entry text names a private static method here.
