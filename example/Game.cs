@@ -142,7 +142,6 @@ public static class Game
         }
         player.transform.position = position;
         var feet = Find("GroundCheck");
-        feet.transform.position = position;
         var platform = Find("Platform").GetComponent<Collider2D>();
         if (feetOnPlatform)
         {
@@ -159,14 +158,15 @@ public static class Game
         if (SceneManager.GetActiveScene().name == "Fight")
         {
             var rows = new[] { "Row1", "Row2", "Row3" }.Select(row => Find(row).GetComponent<Text>().text);
+            var list = Find("DropDown").activeSelf;
             return Find("PlayerName").GetComponent<Text>().text
                 + " | cursor " + (Vector2)Find("Cursor").transform.position
                 + (Find("FightMenu").activeSelf ? " | menu" : "")
-                + (Find("DropDown").activeSelf ? " | list" : "")
+                + (list ? " | list" : "")
                 + " | rows: " + string.Join(", ", rows)
                 // The arrows are inside the list, so they show only with it.
-                + (Find("DropDown").activeSelf && Find("UpArrow").activeSelf ? " | up arrow" : "")
-                + (Find("DropDown").activeSelf && Find("DownArrow").activeSelf ? " | down arrow" : "");
+                + (list && Find("UpArrow").activeSelf ? " | up arrow" : "")
+                + (list && Find("DownArrow").activeSelf ? " | down arrow" : "");
         }
         var player = Find("Player");
         return "player " + (Vector2)player.transform.position

@@ -63,7 +63,6 @@ namespace UnityEngine
         public string name;
         public int layer;
         public Transform transform;
-        private bool active = true;
         private List<Component> components = new();
 
         public GameObject(string name)
@@ -72,11 +71,11 @@ namespace UnityEngine
             transform = AddComponent<Transform>();
         }
 
-        public bool activeSelf => active;
+        public bool activeSelf { get; private set; } = true;
 
         public void SetActive(bool value)
         {
-            active = value;
+            activeSelf = value;
         }
 
         public T AddComponent<T>() where T : Component, new()
