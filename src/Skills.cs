@@ -17,9 +17,9 @@ public class Skills
         Debug.Log(skillName);
         // "Knife throw" becomes "Knifethrow"; case must still match the method name exactly.
         string text = skillName.Replace(" ", "");
-        var yo = typeof(Skills).GetMethod(text, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
-        Debug.Log(yo);
-        yo.Invoke(null, null);
+        var method = typeof(Skills).GetMethod(text, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+        Debug.Log(method);
+        method.Invoke(null, null);
     }
     private static void Seduction()
     {
