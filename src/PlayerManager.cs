@@ -4,17 +4,16 @@ public class PlayerManager : MonoBehaviour
 {
     void Awake()
     {
-        var playerIsEmpty = Player.players;
         // Only fills the party when it is empty, so reloading the scene adds no duplicates.
-        if (playerIsEmpty.Count == 0)
+        if (Player.players.Count == 0)
         {
             var player1 = new Player();
             // These names are keys into Skills.skills and Items.items.
             player1.playerName = "Mushi";
             var player2 = new Player();
             player2.playerName = "Kabuto";
-            playerIsEmpty.Add(player1);
-            playerIsEmpty.Add(player2);
+            Player.players.Add(player1);
+            Player.players.Add(player2);
         }
            
     }
